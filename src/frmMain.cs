@@ -1507,6 +1507,14 @@ namespace rwb
             }
 
             if (tree.SelectedNode.Tag.ToString().StartsWith("R:")) {
+               cmnuMoveDown.Enabled = true;
+               cmnuMoveUp.Enabled = true;
+               cmnuDelete.Enabled = true;
+               mnuMoveDown.Enabled = true;
+               mnuMoveUp.Enabled = true;
+               mnuDelete.Enabled = true;
+               mnuMoveTo.Enabled = true;
+               cmnuMoveTo.Enabled = true;
                mnuViewComponent.Enabled = false;
                mnuViewDocument.Enabled = false;
                mnuViewFeature.Enabled = false;

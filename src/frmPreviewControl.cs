@@ -662,8 +662,8 @@ namespace rwb
 				if (chkReqLabels.Checked) ret = AddBlock(ret,"Approved text:");
 				ret = AddBlock(ret,r.Approved);
 			}
-			// At Level 1 this line is added to every requirement, whatever boxes are ticked.
-			if (fMain.Level == 1) ret = AddBlock(ret,"Added by reviewer");
+			// A requirement flagged as coming from a reviewer gets this line, whatever boxes are ticked.
+			if (r.FromReviewer) ret = AddBlock(ret,"Added by reviewer");
 			if (chkReqInfo.Checked)
 			{
 				ret = AddBlock(ret,"Author: " + r.Author);
