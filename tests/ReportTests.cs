@@ -71,7 +71,8 @@ namespace rwb.Tests
 			Ui.Do(() =>
 			{
 				Build();
-				string text = Preview("mnuPreview", "Print preview");
+				// A reviewer's own changes to the options give way to the "For review" style.
+				string text = Preview("mnuPreview", "Print preview", c => Ui.Get<CheckBox>(c, "chkFooterTotal").Checked = false);
 				string[] expected = { name, "Author: Ann", "Creation date: " + main.Document.Creation, "Comment:\nDraft for review",
 					"1. (Unfiled)", "1.1. Feature2", "1.1.1. Requirement5", "Proposed text:\nUsers log in", "Added by reviewer",
 					"2. Billing", "2.1. Feature4", "2.1.1. Requirement6", "Bills are sent", "Page 1 of 1 For review" };
