@@ -7,7 +7,6 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Timer = System.Windows.Forms.Timer;
-using Microsoft.Win32;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -63,11 +62,6 @@ namespace rwb.Tests
 			string dir = Path.Combine(Path.GetTempPath(), "rwb-tests", Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			return dir;
-		}
-
-		public static RegistryKey Settings()
-		{
-			return Registry.CurrentUser.CreateSubKey(@"Software\RWB\Settings");
 		}
 
 		/// <summary>Makes and shows the main window as `rwb.exe [arg]` does.</summary>
@@ -148,7 +142,6 @@ namespace rwb.Tests
 
 		public static readonly Action<Form> Yes = f => Button(f, "Yes");
 		public static readonly Action<Form> No = f => Button(f, "No");
-		public static readonly Action<Form> Ok = f => Button(f, "OK");
 
 		/// <summary>Keeps a message box's text and presses OK.</summary>
 		public static Action<Form> Message(List<string> seen)
@@ -172,7 +165,7 @@ namespace rwb.Tests
 			};
 		}
 
-		public static Action<Form> Cancel = f => Button(f, "Cancel");
+		public static readonly Action<Form> Cancel = f => Button(f, "Cancel");
 
 		/// <summary>Presses a dialog's OK (accept) or Cancel button.</summary>
 		public static readonly Action<Form> Accept = f => ((Button)f.AcceptButton).PerformClick();
