@@ -188,9 +188,10 @@ namespace DataDynamics.ActiveReports
 
 		private void Write(Section section, Dictionary<string, string> values)
 		{
+			int footer = Render(sections.OfType<PageFooter>().FirstOrDefault(), values).Count;
 			foreach (string line in Render(section, values))
 			{
-				if (page == null || page.Lines.Count + Render(sections.OfType<PageFooter>().FirstOrDefault(), values).Count >= LinesPerPage)
+				if (page == null || page.Lines.Count + footer >= LinesPerPage)
 				{
 					if (page != null) ClosePage();
 					NewPage(values);
