@@ -1568,6 +1568,11 @@ namespace rwb
             // Take the tag for the component  - which is the parent of the feature node.
             CompID = tree.SelectedNode.Parent.Tag.ToString();
 
+         // If the user selected the requirement node.
+         if (tree.SelectedNode.Tag.ToString().StartsWith("R:")) 
+            // Take the tag for the component - which is the grandparent of the requirement node.
+            CompID = tree.SelectedNode.Parent.Parent.Tag.ToString();
+
          // Make an object to hold the selected component.
          clsComponent c = (clsComponent)Document.Components[CompID];
 
@@ -1593,6 +1598,11 @@ namespace rwb
          if (tree.SelectedNode.Tag.ToString().StartsWith("F:")) 
             // Add new feature node under the component node of the selected feature node.
             tree.SelectedNode.Parent.Nodes.Add(Feat);
+         
+         // If the user selected the requirement node.
+         if (tree.SelectedNode.Tag.ToString().StartsWith("R:")) 
+            // Add new feature node under the component node of the selected requirement node.
+            tree.SelectedNode.Parent.Parent.Nodes.Add(Feat);
          
          // Highlight the new feature.
          tree.SelectedNode = Feat;

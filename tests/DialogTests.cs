@@ -99,6 +99,23 @@ namespace rwb.Tests
 		}
 
 		[Fact]
+		public void Add_feature_on_a_requirement_puts_the_new_feature_under_its_component()
+		{
+			Ui.Do(() =>
+			{
+				Ui.Select(main, 0, 0);
+				Ui.Click(main, "mnuAddReq");
+				Ui.Select(main, 0, 0);
+				Ui.Select(main, 0, 0, 0);
+				Ui.Answer(Fill(new Dictionary<string, string>(), "txtName", "Export"));
+				Ui.Click(main, "mnuAddFeature");
+				Assert.Equal("Untitled\n (Unfiled)\n  Feature2\n   Requirement3\n  Export", Ui.Outline(main));
+				Assert.Equal("Comps: 1 Feats: 2 Reqs: 1", Ui.Status(main));
+				Assert.Equal("Export", ((clsFeature)((clsComponent)main.Document.Components["C:1"]).Features["F:4"]).Name);
+			});
+		}
+
+		[Fact]
 		public void Move_to_moves_a_requirement_to_another_feature_and_a_feature_to_another_component_through_a_file()
 		{
 			Ui.Do(() =>
