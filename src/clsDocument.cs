@@ -98,11 +98,11 @@ namespace rwb
 		public bool GetDocument(TreeView tree)
 		{
 			bool bSuccess = false;
+			string source = cParent.File + ".temp";
 			try
 			{
 				ASCIIEncoding ascii = new ASCIIEncoding();
 				cParent.SetStatus("Loading");
-				string source = cParent.File + ".temp";
 				UnObf(cParent.File, source);
 				// The saved counter is applied only after parsing, because each object built below
 				// draws and discards an ID of its own.
@@ -221,7 +221,6 @@ namespace rwb
 				// Without this, new items would be numbered from the count of IDs used up while
 				// parsing and could repeat stored keys.
 				nNextID = localNextID;
-				// The temporary file is left behind when loading throws before this line.
 				File.Delete(source);
 				bSuccess = true;
 				cParent.SetStatus("");
@@ -229,6 +228,8 @@ namespace rwb
 			}
 			catch (Exception eRead)
 			{
+				// The decoded copy is removed when loading fails too.
+				if (File.Exists(source)) File.Delete(source);
 				cParent.SetStatus("");
 				MessageBox.Show(eRead.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				bSuccess = false;

@@ -128,6 +128,8 @@ namespace rwb
 			catch (Exception eUpdate)
 			{
 				MessageBox.Show(eUpdate.Message);
+				// The caller must not go on as if the feature was saved.
+				throw;
 			}
 		}
 		/// <summary>

@@ -1289,6 +1289,8 @@ namespace rwb
 
       // Method to create a new clean, empty document.
       private void NewDocument() {
+         // A new document has no file yet, so Save asks for a name.
+         File = "";
          // Make a new document.
          Document = new clsDocument(this, tree);
          // Fill the tree of the screen with it.
@@ -1934,13 +1936,18 @@ namespace rwb
 			   File = dlgOpen.FileName;
 			
 			   // Document object calls method to open the file.
-			   Document.GetDocument(tree);
-            // Reset the count in the status bar.
-            Recount();
-            // Default the view drop down.
-            cboView.Text = "Comps";
-            // Making a list of previously opened files.
-            ManageMRU();
+			   if (Document.GetDocument(tree)) {
+               // Reset the count in the status bar.
+               Recount();
+               // Default the view drop down.
+               cboView.Text = "Comps";
+               // Making a list of previously opened files.
+               ManageMRU();
+            } else {
+               // A file that fails to load leaves a new empty document.
+               NewDocument();
+               Recount();
+            }
 		   }
       }
 
@@ -2375,6 +2382,7 @@ namespace rwb
          MRU2 = (string)key.GetValue("MRU2", "");
          MRU3 = (string)key.GetValue("MRU3", "");
          MRU4 = (string)key.GetValue("MRU4", "");
+         key.Close();
       }
       
       // Method to align the form board colours.
@@ -2435,6 +2443,7 @@ namespace rwb
          key.SetValue("MRU2", MRU2);
          key.SetValue("MRU3", MRU3);
          key.SetValue("MRU4", MRU4);
+         key.Close();
       }
 
       // Close all the opened windows.
@@ -3227,37 +3236,53 @@ namespace rwb
          // The menu text holds the stored file name, so it is used directly as the file to open.
          // ManageMRU then moves it to the top of the list.
          File = mnuMRU1.Text;
-			Document.GetDocument(tree);
-         Recount();
-         cboView.Text = "Comps";
-         ManageMRU();
+			if (Document.GetDocument(tree)) {
+            Recount();
+            cboView.Text = "Comps";
+            ManageMRU();
+         } else {
+            NewDocument();
+            Recount();
+         }
       }
 
       // Method to open a file from the MRU list 2.
       private void mnuMRU2_Click(object sender, System.EventArgs e) {
          File = mnuMRU2.Text;
-			Document.GetDocument(tree);
-         Recount();
-         cboView.Text = "Comps";
-         ManageMRU();
+			if (Document.GetDocument(tree)) {
+            Recount();
+            cboView.Text = "Comps";
+            ManageMRU();
+         } else {
+            NewDocument();
+            Recount();
+         }
       }
 
       // Method to open a file from the MRU list 3.
       private void mnuMRU3_Click(object sender, System.EventArgs e) {
          File = mnuMRU3.Text;
-			Document.GetDocument(tree);
-         Recount();
-         cboView.Text = "Comps";
-         ManageMRU();
+			if (Document.GetDocument(tree)) {
+            Recount();
+            cboView.Text = "Comps";
+            ManageMRU();
+         } else {
+            NewDocument();
+            Recount();
+         }
       }
 
       // Method to open a file from the MRU list 4.
       private void mnuMRU4_Click(object sender, System.EventArgs e) {
          File = mnuMRU4.Text;
-			Document.GetDocument(tree);
-         Recount();
-         cboView.Text = "Comps";
-         ManageMRU();
+			if (Document.GetDocument(tree)) {
+            Recount();
+            cboView.Text = "Comps";
+            ManageMRU();
+         } else {
+            NewDocument();
+            Recount();
+         }
       }
 
       // Method to show the document 'busy' state, when a long opertion is occurring.

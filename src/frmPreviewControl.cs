@@ -1084,7 +1084,7 @@ namespace rwb
 			// if one exists.
 			cboFooterStandard.Text = cboStyles.Text;
 			rdoFooterCustom.Checked = true;
-			txtFooterCustom.Text = "Component view";
+			txtFooterCustom.Text = "Feature view";
 			rdoReq1.Checked = true;
 			foreach (Control c in tabs.TabPages[0].Controls)
 				c.Enabled = false;

@@ -137,6 +137,14 @@ namespace rwb.Tests
 				Ui.Answer(Ui.File(file));
 				Ui.Click(main, "mnuFileOpen");
 				Assert.Equal("Users sign in", ((clsRequirement)((clsFeature)((clsComponent)main.Document.Components["C:1"]).Features["F:2"]).Reqs["R:3"]).Proposed);
+
+				// After New, Save asks for a name again and leaves the opened file as it was.
+				string saved = File.ReadAllText(file);
+				Ui.Answer(Ui.Yes);
+				Ui.Click(main, "mnuFileNew");
+				Ui.Answer(Ui.Cancel);
+				Ui.Click(main, "mnuFileSave");
+				Assert.Equal(saved, File.ReadAllText(file));
 			});
 		}
 
