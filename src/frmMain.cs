@@ -1302,7 +1302,7 @@ namespace rwb
          // Loop thru all the open windows.
          foreach(Form f in this.MdiChildren) {
             // Reference the new window.
-            frmReq w = (frmReq)(Form)f;
+            frmReq w = (frmReq)f;
             // Close the window.
             w.Close();
          }
@@ -1908,7 +1908,7 @@ namespace rwb
          // Loop thru all the open windows.
          foreach(Form f in this.MdiChildren) {
             // Reference the new window.
-            frmReq w = (frmReq)(Form)f;
+            frmReq w = (frmReq)f;
             // Save the contents of the window.
             w.SaveCurrent();
          }
@@ -1998,7 +1998,7 @@ namespace rwb
          // Loop thru all the open windows.
          foreach(Form f in this.MdiChildren) {
             // Reference the new window.
-            frmReq w = (frmReq)(Form)f;
+            frmReq w = (frmReq)f;
             // See if the window has the required name.
             if (w.Text == name) {
                // If it does, close it.
@@ -2027,7 +2027,7 @@ namespace rwb
                // Loop thru all the open windows.
                foreach(Form m in this.MdiChildren) {
                   // Reference and cast the open window.
-                  frmReq w = (frmReq)(Form)m;
+                  frmReq w = (frmReq)m;
 
                   // See if the window has the required name.
                   if (w.Text == Type) {
@@ -2056,7 +2056,7 @@ namespace rwb
             // Loop thru all the open windows.
             foreach(Form m in this.MdiChildren) {
                // Reference and cast the open window.
-               frmReq w = (frmReq)(Form)m;
+               frmReq w = (frmReq)m;
 
                // See if the window has the required name.
                if (w.Text == Type) {
@@ -3166,7 +3166,7 @@ namespace rwb
          // Change to approved or propsed text sections and radio button.
          foreach(Form m in this.MdiChildren) {
             // Reference the new window.
-            frmReq w = (frmReq)(Form)m;
+            frmReq w = (frmReq)m;
             // See if the window corresponds.
             if (w.Text == ReqID) {
                // Any open window for this requirement is switched to the matching text section and
