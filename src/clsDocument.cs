@@ -439,10 +439,8 @@ namespace rwb
 					frmR1.Key  = cRequirement.Key;
 					frmR1.Req = cRequirement;
 					frmR1.Text = cRequirement.Key;
-					int w = cRequirement.Width;
-					int h = cRequirement.Height;
-					frmR1.Width = w;
-					frmR1.Height = h;
+					frmR1.Width = cRequirement.Width;
+					frmR1.Height = cRequirement.Height;
 					frmR1.MdiParent = cParent;
 					frmR1.Show();
 				}

@@ -1767,10 +1767,8 @@ namespace rwb
 
             // A window opened on an existing requirement takes its stored width and height.
             // Windows opened by AddReq and InsertReq keep the form's default size.
-            int nw = r.Width;
-            int nh = r.Height;
-            w.Width = nw;
-            w.Height = nh;
+            w.Width = r.Width;
+            w.Height = r.Height;
 
             // Animate the form into an MDI child.
             w.MdiParent = this;
@@ -2545,10 +2543,8 @@ namespace rwb
             w.Text = r.Key;
 
             // Set the dimensions of the window.
-            int nw = r.Width;
-            int nh = r.Height;
-            w.Width = nw;
-            w.Height = nh;
+            w.Width = r.Width;
+            w.Height = r.Height;
 
             // Animate the form into an MDI child.
             w.MdiParent = this;
