@@ -101,7 +101,6 @@ namespace rwb
 			string source = cParent.File + ".temp";
 			try
 			{
-				ASCIIEncoding ascii = new ASCIIEncoding();
 				cParent.SetStatus("Loading");
 				UnObf(cParent.File, source);
 				// The saved counter is applied only after parsing, because each object built below
@@ -113,7 +112,6 @@ namespace rwb
 				// named in the file.
 				xmlDoc.XmlResolver = null;
 				xmlDoc.Load(source);
-				XmlNodeReader xmlReader = new XmlNodeReader(xmlDoc);
 				XmlElement docnode = xmlDoc.DocumentElement;
 
 				XmlNodeList docchildren = docnode.ChildNodes;

@@ -1793,19 +1793,17 @@ namespace rwb
          // If we have a node selected.
          if (tree.SelectedNode != null) {
 
-            // Make an object pointing at the selected node. Get the tag.
+            // Make an object pointing at the selected node.
             TreeNode Selected = tree.SelectedNode;
             // This reorders tree nodes only. Example: with A, B, C and C selected, C is removed
             // and inserted at B's index 1, giving A, C, B. A node at index 0 has no previous node,
             // so nothing moves.
-            string t = Selected.Tag.ToString();
 
             // Check we're not the first on the list of nodes.
             if (Selected.Index > 0) {
 
-               // Make another object pointing at the previous node in the tree list and pick up the tag.
+               // Make another object pointing at the previous node in the tree list.
                TreeNode Prev = tree.SelectedNode.PrevNode;
-               string tPrev = Prev.Tag.ToString();
 
                // Remove the selected node from the tree.
                Selected.Parent.Nodes.Remove(Selected);
@@ -1836,7 +1834,7 @@ namespace rwb
             // Check we're not the last on the list of nodes.
             if (Selected.Index < Selected.Parent.GetNodeCount(false) - 1) {
 
-               // Make another object pointing at the next node in the tree list and pick up the tag.
+               // Make another object pointing at the next node in the tree list.
                TreeNode Next = tree.SelectedNode.NextNode;
 
                // Remove the next node in the tree.
