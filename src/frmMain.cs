@@ -2503,11 +2503,9 @@ namespace rwb
          }
          
          // Display in the status bar.
-         sb.Panels[0].Text = "Comps: " + Comps.ToString();
-         // Panels 0 to 2 follow the order they were added to the status bar. Panel 3 is the action
-         // panel used by SetStatus.
-         sb.Panels[1].Text = "Feats: " + Feats.ToString();
-         sb.Panels[2].Text = "Reqs: " + Reqs.ToString();
+         sbpComponents.Text = "Comps: " + Comps.ToString();
+         sbpFeatures.Text = "Feats: " + Feats.ToString();
+         sbpRequirements.Text = "Reqs: " + Reqs.ToString();
       }
 
       // Method to view the requirements in the wlected feature.
@@ -3284,14 +3282,14 @@ namespace rwb
          // If the action is blank, set the cursor back to idle.
          if (action == "") {
             // Display nothing in the action panel of the status bar.
-            sb.Panels[3].Text = "";
+            sbpAction.Text = "";
             // Display pointer in the form window.
             this.Cursor = Cursors.Arrow;
             }
             // Otherwise, display a message showing something is happening.
          else {
             // Display in the action panel of the status bar.
-            sb.Panels[3].Text = action;
+            sbpAction.Text = action;
             // Display busy in the form window.
             this.Cursor = Cursors.WaitCursor;
          }

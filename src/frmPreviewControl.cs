@@ -1015,7 +1015,7 @@ namespace rwb
 				cboFooterStandard.Items.Add(strOpt);
 				cboFooterStandard.SelectedItem = strOpt;
 				SetViewComponent();
-				tabs.TabPages[1].Select();
+				tabComps.Select();
 			}
 			else if (sMode == "View feature")
 			{
@@ -1025,7 +1025,7 @@ namespace rwb
 				cboFooterStandard.Items.Add(strOpt);
 				cboFooterStandard.SelectedItem = strOpt;
 				SetViewFeature();
-				tabs.TabPages[2].Select();
+				tabFeats.Select();
 			}
 			else
 			{
@@ -1048,15 +1048,14 @@ namespace rwb
 					cboFooterStandard.SelectedItem = "Initial draft";
 				else
 					cboFooterStandard.SelectedItem = "For review";
-				tabs.TabPages[0].Select();
+				tabDocument.Select();
 			}
 			// The caption is replaced by the mode string.
 			Text = sMode;
 		}
 		/// <summary>
-		/// Preset for a single feature. Tab pages 0 and 1 (Document and Components) are disabled,
-		/// because PrintFeature leaves their header text empty. These indices follow the order in
-		/// which the pages were added to tabs.
+		/// Preset for a single feature. The Document and Components tabs are disabled, because
+		/// PrintFeature leaves their header text empty.
 		/// </summary>
 		private void SetViewFeature()
 		{
@@ -1086,9 +1085,9 @@ namespace rwb
 			rdoFooterCustom.Checked = true;
 			txtFooterCustom.Text = "Feature view";
 			rdoReq1.Checked = true;
-			foreach (Control c in tabs.TabPages[0].Controls)
+			foreach (Control c in tabDocument.Controls)
 				c.Enabled = false;
-			foreach (Control c in tabs.TabPages[1].Controls)
+			foreach (Control c in tabComps.Controls)
 				c.Enabled = false;
 		}
 		/// <summary>
@@ -1121,7 +1120,7 @@ namespace rwb
 			rdoFooterCustom.Checked = true;
 			txtFooterCustom.Text = "Component view";
 			rdoReq1.Checked = true;
-			foreach (Control c in tabs.TabPages[0].Controls)
+			foreach (Control c in tabDocument.Controls)
 				c.Enabled = false;
 		}
 
