@@ -43,9 +43,9 @@ namespace rwb
 		public string AddComponent(string name)
 		{
 			clsComponent cComponent = new clsComponent(this, name);
-			string        nID      = cComponent.ID.ToString();
-			Components.Add("C:" + nID, cComponent);
-			return "C:" + nID;
+			string        sID      = cComponent.ID.ToString();
+			Components.Add("C:" + sID, cComponent);
+			return "C:" + sID;
 		}
 
 		public string Name

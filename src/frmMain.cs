@@ -80,7 +80,7 @@ namespace rwb
       private MenuItem          mnuPrint;
       private MenuItem          menuItem6;
       private MenuItem          mnuPreview;
-      private MenuItem          menuItem4;
+      private MenuItem          mnuView;
       private MenuItem          mnuViewOpen;
       private MenuItem          mnuViewFeature;
       private MenuItem          mnuViewComponent;
@@ -255,7 +255,7 @@ namespace rwb
          this.mnuMoveUp = new System.Windows.Forms.MenuItem();
          this.mnuMoveDown = new System.Windows.Forms.MenuItem();
          this.mnuMoveTo = new System.Windows.Forms.MenuItem();
-         this.menuItem4 = new System.Windows.Forms.MenuItem();
+         this.mnuView = new System.Windows.Forms.MenuItem();
          this.mnuShow = new System.Windows.Forms.MenuItem();
          this.mnuShowComps = new System.Windows.Forms.MenuItem();
          this.mnuShowFeatures = new System.Windows.Forms.MenuItem();
@@ -491,7 +491,7 @@ namespace rwb
          this.mnu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
                                                                             this.mnuFile,
                                                                             this.mnuEdit,
-                                                                            this.menuItem4,
+                                                                            this.mnuView,
                                                                             this.mnuTools,
                                                                             this.mnuWindow,
                                                                             this.mnuHelp});
@@ -740,10 +740,10 @@ namespace rwb
          this.mnuMoveTo.Text = "Move &to";
          this.mnuMoveTo.Click += new System.EventHandler(this.mnuMoveTo_Click);
          // 
-         // menuItem4
+         // mnuView
          // 
-         this.menuItem4.Index = 2;
-         this.menuItem4.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+         this.mnuView.Index = 2;
+         this.mnuView.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
                                                                                   this.mnuShow,
                                                                                   this.menuItem23,
                                                                                   this.mnuSelect,
@@ -756,7 +756,7 @@ namespace rwb
                                                                                   this.mnuViewFeature,
                                                                                   this.mnuViewComponent,
                                                                                   this.mnuViewDocument});
-         this.menuItem4.Text = "&View";
+         this.mnuView.Text = "&View";
          // 
          // mnuShow
          // 
@@ -2010,7 +2010,7 @@ namespace rwb
          
          // This looks the component up in Document.Components, so Delete must call it while the
          // component is still there, before removing it.
-         string Type = "";
+         string ReqID = "";
 
          foreach (clsFeature f in c.Features.Values) {
             // Loop thru the requirements.
@@ -2018,7 +2018,7 @@ namespace rwb
                // Windows are matched by title, which is the requirement key. MdiChildren returns a
                // new array on each read, so closing a window inside the loop does not disturb the
                // enumeration.
-               Type = r.Key;
+               ReqID = r.Key;
                
                // Loop thru all the open windows.
                foreach(Form m in this.MdiChildren) {
@@ -2026,7 +2026,7 @@ namespace rwb
                   frmReq w = (frmReq)m;
 
                   // See if the window has the required name.
-                  if (w.Text == Type) {
+                  if (w.Text == ReqID) {
                      // If it does, close it.
                      w.Close();
                   }
@@ -2043,11 +2043,11 @@ namespace rwb
          // runs, so Delete calls it before removing the feature.
          clsFeature f = (clsFeature)c.Features[feat];
          
-         string Type = "";
+         string ReqID = "";
 
          // Loop thru the requirements.
          foreach (clsRequirement r in f.Reqs.Values) {
-            Type = r.Key;
+            ReqID = r.Key;
                
             // Loop thru all the open windows.
             foreach(Form m in this.MdiChildren) {
@@ -2055,7 +2055,7 @@ namespace rwb
                frmReq w = (frmReq)m;
 
                // See if the window has the required name.
-               if (w.Text == Type) {
+               if (w.Text == ReqID) {
                   // If it does, close it.
                   w.Close();
                }
