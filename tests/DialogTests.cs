@@ -8,7 +8,7 @@ using Xunit;
 
 namespace rwb.Tests
 {
-	/// <summary>Jobs 6 to 8, 15, 22, 24 and 26: the dialogs.</summary>
+	/// <summary>The dialogs.</summary>
 	public class DialogTests : UiTest
 	{
 		/// <summary>Fills the named boxes of the dialog, then presses OK.</summary>

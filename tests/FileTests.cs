@@ -7,7 +7,7 @@ using Xunit;
 
 namespace rwb.Tests
 {
-	/// <summary>Jobs 1 to 5, 13, 14, 16 and 27: start, files, delete, order and view levels.</summary>
+	/// <summary>Start, files, delete, order and view levels.</summary>
 	public class FileTests : UiTest
 	{
 		string dir = Ui.Dir();

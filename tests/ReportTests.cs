@@ -10,7 +10,7 @@ using Xunit;
 
 namespace rwb.Tests
 {
-	/// <summary>Jobs 18 to 21: view, print preview, print and export through the report.</summary>
+	/// <summary>View, print preview, print and export through the report.</summary>
 	public class ReportTests : UiTest
 	{
 		string name = "Spec" + Guid.NewGuid().ToString("N").Substring(0, 8);

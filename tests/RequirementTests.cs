@@ -6,7 +6,7 @@ using Xunit;
 
 namespace rwb.Tests
 {
-	/// <summary>Jobs 9 to 12, 17, 23 and 25: the requirement windows.</summary>
+	/// <summary>The requirement windows.</summary>
 	public class RequirementTests : UiTest
 	{
 
